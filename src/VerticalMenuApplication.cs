@@ -35,11 +35,31 @@ namespace VerticalMenu
         }
 
         /// <summary>
-        /// Nothing is registered at startup; RegisterPage and RegisterRibbonTab must be called for
-        /// the pane and its buttons to exist.
+        /// The ribbon tab is moved to the front of the ribbon, an index every ribbon holds.
+        /// </summary>
+        const int RibbonTabIndex = 0;
+
+        /// <summary>
+        /// Reads the menu, registers the pane and the ribbon tab, and subscribes to the document and
+        /// pane events; a menu that cannot be read fails the start.
         /// </summary>
         public Autodesk.Revit.UI.Result OnStartup(UIControlledApplication application)
         {
+            ControlledApplication = application;
+            Instance = this;
+
+            CommandTables = new CommandTableInfos();
+            bool bIsArch = false;
+            if (!CommandInfoReader.GetCommandInfos(ref CommandTables, ref bIsArch))
+                return Result.Failed;
+
+            RegisterPage(application, CommandTables);
+            RegisterRibbonTab(application, RibbonTabIndex);
+
+            application.ControlledApplication.DocumentCreated += app_IniMethod;
+            application.ControlledApplication.DocumentOpened += app_IniMethod;
+            application.ControlledApplication.DocumentClosing += app_ClosingMethod;
+            application.DockableFrameVisibilityChanged += DockableDialogs_DockableFrameVisibilityChanged;
             return Result.Succeeded;
         }
 
