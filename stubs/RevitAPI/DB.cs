@@ -2,7 +2,6 @@
 // add-in calls, with plain bodies that keep what they are given. Revit's own assembly replaces it
 // when the add-in is installed.
 using System;
-using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB
 {
@@ -66,31 +65,27 @@ namespace Autodesk.Revit.DB
 
 		public FilteredElementIterator GetElementIterator()
 		{
-			return new FilteredElementIterator(new List<Element>());
+			return new FilteredElementIterator();
 		}
 	}
 
+	/// <summary>
+	/// The stand-in's collector holds no elements, so its iterator is always empty.
+	/// </summary>
 	public class FilteredElementIterator
 	{
-		private readonly IList<Element> elements;
-		private int position = -1;
-
-		internal FilteredElementIterator(IList<Element> elements) { this.elements = elements; }
-
 		public Element Current
 		{
-			get { return elements[position]; }
+			get { return null; }
 		}
 
 		public bool MoveNext()
 		{
-			position++;
-			return position < elements.Count;
+			return false;
 		}
 
 		public void Reset()
 		{
-			position = -1;
 		}
 	}
 

@@ -74,15 +74,13 @@ namespace Autodesk.Revit.UI
 
 	public class UIDocument
 	{
-		private readonly List<UIView> openViews = new List<UIView>();
-
 		public Document Document { get; set; }
 
 		public View ActiveView { get; set; }
 
 		public IList<UIView> GetOpenUIViews()
 		{
-			return openViews;
+			return new List<UIView>();
 		}
 	}
 
