@@ -103,18 +103,19 @@ namespace VerticalMenu
 
 					Assembly assembly = System.Reflection.Assembly.LoadFrom(this.curCmdInfos.DllName);
 					// If the type is missing or is not an IExternalCommand, command is null and
-					// the call below throws into the catch, which only clears the pending command.
+					// the call below throws into the catch, which clears the pending command.
 					IExternalCommand command = assembly.CreateInstance(this.curCmdInfos.ClassName) as IExternalCommand;
 
 					command.Execute(this.externalCommandData, ref this.Message, this.Elements);
 					this.curCmdInfos = null;
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
 				// Clearing here as well keeps a failed command from being retried on the next
-				// raise.
+				// raise; the user is told why the click did nothing.
 				this.curCmdInfos = null;
+				WelviVio.Controls.HYMessageBox.Show(ex.Message);
 			}
 		}
 

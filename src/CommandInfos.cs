@@ -108,6 +108,7 @@ namespace VerticalMenu
 
 				//Bitmap转BitmapSource  
 				image.Source = ImageSourceForBitmap(bitmap);
+				bitmap.Dispose();
 				// Left alignment and a 5-unit top margin space icons in the vertical menu.
 				image.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				image.Margin = new System.Windows.Thickness(0, 5, 0, 0);
@@ -124,14 +125,16 @@ namespace VerticalMenu
 		private static System.Windows.Media.Imaging.BitmapSource ImageSourceForBitmap(System.Drawing.Bitmap bmp)
 		{
 			System.Windows.Media.Imaging.BitmapSource bitmapSource;
+			IntPtr hBitmap = IntPtr.Zero;
 
 			// A failed conversion gives a null Source rather than an exception, so the image can
 			// be returned empty.
 			try
 			{
 				//Convert Win Forms Bitmap  to WPF bitmap and show in an WPF Image
+				hBitmap = bmp.GetHbitmap(); //Your Win Forms Bitmap  
 				bitmapSource = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
-					bmp.GetHbitmap(), //Your Win Forms Bitmap  
+					hBitmap,
 					System.IntPtr.Zero,
 					System.Windows.Int32Rect.Empty,
 					System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
@@ -140,8 +143,17 @@ namespace VerticalMenu
 			{
 				bitmapSource = null;
 			}
+			finally
+			{
+				// The BitmapSource holds its own copy of the pixels, so the GDI bitmap is released.
+				if (hBitmap != IntPtr.Zero)
+					DeleteObject(hBitmap);
+			}
 
 			return bitmapSource;
 		}
+
+		[System.Runtime.InteropServices.DllImport("gdi32.dll")]
+		private static extern bool DeleteObject(IntPtr hObject);
 	}
 }

@@ -109,7 +109,7 @@ namespace VerticalMenu.Controls
             // The resize is ignored when the height leaves no room beyond the title bars.
             if (height - titleMinHeight * GetTableCount() > 0)
             {
-                spListPanel[currentCardHeight].controlHeight = height - titleMinHeight * (GetTableCount() - currentCardHeight);
+                spListPanel[currentCardHeight].controlHeight = height - titleMinHeight * GetTableCount();
                 this.Height = height;
             }
         }
