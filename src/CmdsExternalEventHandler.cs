@@ -2,7 +2,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using HYCodeBase.WinForm;
 using System;
-using System.Runtime.CompilerServices;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using VerticalMenu.Commands;
@@ -36,7 +35,6 @@ namespace VerticalMenu
 		/// 设置当前命令参数
 		/// </summary>
 		public ExternalCommandData CommandData {
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set {
 				this.externalCommandData = value;
 			}
@@ -47,7 +45,6 @@ namespace VerticalMenu
 		/// </summary>
 		public CommandInfos CurrentCmdInfos
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set { this.curCmdInfos = value; }
 		}
 
@@ -56,7 +53,6 @@ namespace VerticalMenu
 		/// </summary>
 		/// <param name="commandData">命令参数</param>
 		/// <param name="elements">元素</param>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public CmdsExternalEventHandler(ExternalCommandData commandData, ElementSet elements)
 		{
 			this.externalCommandData = null;
@@ -74,7 +70,6 @@ namespace VerticalMenu
 		/// <summary>
 		/// 注册IExternalEventHandle所定义的execute方法，该方法是外部命令实际执行的方法。
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Execute(UIApplication app)
 		{
 			this.Message = "";
@@ -123,7 +118,6 @@ namespace VerticalMenu
 		/// 外部命令的名称。
 		/// </summary>
 		/// <returns>命令名.</returns>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public String GetName()
 		{
 			return "Revit 2016unakashiEvent";

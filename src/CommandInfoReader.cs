@@ -1,6 +1,5 @@
 using WelviVio.Public;
 using System;
-using System.Runtime.CompilerServices;
 
 namespace VerticalMenu
 {
@@ -14,7 +13,6 @@ namespace VerticalMenu
 		/// </summary>
 		/// <param name="commandTableInfos">读取的命令表</param>
 		/// <returns>命令表是否读取成功</returns>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool GetCommandInfos(ref CommandTableInfos commandTableInfos, ref bool bIsArch)
 		{
 			// Any failure while reading the menu, including a null list inside the configuration,
@@ -45,7 +43,6 @@ namespace VerticalMenu
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static bool Convert(VerticalMenuCommandTableInfos commandTableInfos, ref CommandTableInfos tableInfos)
 		{
 			System.Collections.Generic.List<TableInfos> listCommandTableInfos = new System.Collections.Generic.List<TableInfos>();

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Controls;
-using System.Runtime.CompilerServices;
 using VerticalMenu.Utility;
 
 namespace VerticalMenu
@@ -43,7 +42,6 @@ namespace VerticalMenu
 		/// <summary>
 		/// 快捷命令设置
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public CommandInfos() { }
 
 		/// <summary>
@@ -56,7 +54,6 @@ namespace VerticalMenu
 		/// <param name="imageName">图标地址</param>
 		/// <param name="tooltip">文本框</param>
 		/// <param name="panelName">所属面板名称</param>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public CommandInfos(string cmdName, string cmdText, string dllName, string className, string imageName, string tooltip, string panelName)
 		{
 			this.CmdName = cmdName;
@@ -72,7 +69,6 @@ namespace VerticalMenu
 		/// 快捷命令设置
         /// </summary>
 		/// <param name="infos">快捷命令</param>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public CommandInfos(CommandInfos infos)
 		{
 			this.CmdName = infos.CmdName;
@@ -88,7 +84,6 @@ namespace VerticalMenu
 		/// 根据图片名获取图标
 		/// </summary>
 		/// <param name="imageFillName">图片名</param>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Image GetImageByName(string imageFillName)
 		{
 			try
@@ -121,7 +116,6 @@ namespace VerticalMenu
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static System.Windows.Media.Imaging.BitmapSource ImageSourceForBitmap(System.Drawing.Bitmap bmp)
 		{
 			System.Windows.Media.Imaging.BitmapSource bitmapSource;

@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 
 namespace VerticalMenu
@@ -17,7 +16,6 @@ namespace VerticalMenu
 		/// </summary>
 		public List<string> Titles
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				List<string> titles = new List<string>();
@@ -34,7 +32,6 @@ namespace VerticalMenu
 		/// <summary>
 		/// 快捷命令
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public CommandTableInfos()
 		{
 			this.TableInofList = new List<TableInfos>();
@@ -44,7 +41,6 @@ namespace VerticalMenu
 		/// 快捷命令
 		/// </summary>
 		/// <param name="tableInofList">页签</param>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public CommandTableInfos(List<TableInfos> tableInofList)
 		{
 			// The list is held by reference, not copied, so later changes to it show through this
@@ -56,7 +52,6 @@ namespace VerticalMenu
 		/// 快捷命令
 		/// </summary>
 		/// <param name="infos">快捷命令</param>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public CommandTableInfos(CommandTableInfos infos)
 		{
 			// Shares the source's table list, so both objects see the same edits afterwards.
@@ -71,7 +66,6 @@ namespace VerticalMenu
 		/// <param name="tabName">表名称</param>
 		/// <param name="panelName">面板名称</param>
 		/// <returns>是否存在该命令</returns>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool GetCmdTabAndPanelName(string cmdName, ref string cmdText, ref string tabName, ref string panelName)
 		{
 			// Tables are searched in order and the first match wins, so a name repeated in two

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 
 namespace VerticalMenu
@@ -21,7 +20,6 @@ namespace VerticalMenu
 		/// <summary>
 		/// 表格（页签及板块信息）
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public TableInfos()
 		{
 			// Starts with an empty list so lookups on a default instance find nothing instead of
@@ -34,7 +32,6 @@ namespace VerticalMenu
 		/// </summary>
 		/// <param name="tableName">表格名</param>
 		/// <param name="commandInfoList">板块</param>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public TableInfos(string tableName, List<CommandInfos> commandInfoList)
 		{
 			this.TableName = tableName;
@@ -46,7 +43,6 @@ namespace VerticalMenu
 		/// 表格（页签及板块信息）
 		/// </summary>
 		/// <param name="infos">表格</param>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public TableInfos(TableInfos infos)
 		{
 			this.TableName = infos.TableName;
@@ -60,7 +56,6 @@ namespace VerticalMenu
 		/// <param name="cmdText">命令文本</param>
 		/// <param name="panelName">面板名称</param>
 		/// <returns>是否存在该命令</returns>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool GetCmdPanelName(string cmdName, ref string cmdText, ref string panelName)
 		{
 			// First match wins; on no match cmdText and panelName are left unchanged.
