@@ -55,11 +55,7 @@ namespace VerticalMenu
 		/// <param name="elements">元素</param>
 		public CmdsExternalEventHandler(ExternalCommandData commandData, ElementSet elements)
 		{
-			this.externalCommandData = null;
-			this.Message          = "";
-			this.Elements         = null;
-			this.curCmdInfos      = null;
-
+			this.Message             = "";
 			this.externalCommandData = commandData;
 			this.Elements            = elements;
 		}
@@ -84,9 +80,7 @@ namespace VerticalMenu
 					// for later runs.
 					if (null == ExternalCommandShowPage._hWndRevit)
 					{
-						Process process = Process.GetCurrentProcess();
-						IntPtr maintWindowHnd = process.MainWindowHandle;
-						ExternalCommandShowPage._hWndRevit = new WindowHandle(maintWindowHnd);
+						ExternalCommandShowPage._hWndRevit = new WindowHandle(Process.GetCurrentProcess().MainWindowHandle);
 					}
 					// Message 0x0007 is sent to the main window before the command starts, ahead
 					// of moving focus to the work view.

@@ -277,8 +277,7 @@ namespace VerticalMenu
         public void SetupDockablePane(Autodesk.Revit.UI.DockablePaneProviderData data)
         {
             // The host takes this page as the pane's content.
-            data.FrameworkElement = this as FrameworkElement;
-            Autodesk.Revit.UI.DockablePaneProviderData d = new Autodesk.Revit.UI.DockablePaneProviderData();
+            data.FrameworkElement = this;
 
             data.InitialState = new Autodesk.Revit.UI.DockablePaneState();
             data.InitialState.DockPosition = _dockPosition;
@@ -335,8 +334,7 @@ namespace VerticalMenu
                 string cmdStr = items.Substring(tabEndIndex + 1, items.Length - tabEndIndex - 1);
                 int tabIndex = Convert.ToInt32(tabStr);
                 int cmdIndex = Convert.ToInt32(cmdStr);
-                CommandInfos cmd = _commandTableInfo.TableInofList[tabIndex].CommandInfoList[cmdIndex];
-                return cmd;
+                return _commandTableInfo.TableInofList[tabIndex].CommandInfoList[cmdIndex];
             }
             catch (Exception)
             {
@@ -399,9 +397,8 @@ namespace VerticalMenu
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string errinfo = ex.Message;
             }
         }
 

@@ -119,8 +119,7 @@ namespace VerticalMenu
                     if (tab.Title.CompareTo("FCRC插件") == 0)
                     {
                         Autodesk.Windows.ComponentManager.Ribbon.Tabs.Remove(tab);
-                        int index = insterIndex;
-                        Autodesk.Windows.ComponentManager.Ribbon.Tabs.Insert(index, tab);
+                        Autodesk.Windows.ComponentManager.Ribbon.Tabs.Insert(insterIndex, tab);
                         break;
                     }
                 }

@@ -125,7 +125,7 @@ namespace VerticalMenu.Controls
             {
                 // The sender passed on is a formatted string holding the panel ID and the command
                 // index, not a control. Handlers of ClickItem have to read it as such.
-                this.ClickItem((object)string.Format(global::Resources.StringLookup.GetString(1280), this.ID, ((StackPanel)sender).Tag), (RoutedEventArgs)e);
+                this.ClickItem(string.Format(global::Resources.StringLookup.GetString(1280), this.ID, ((StackPanel)sender).Tag), e);
             }
         }
 
@@ -134,7 +134,7 @@ namespace VerticalMenu.Controls
             if (this.ClickTitle != null)
             {
                 // The panel itself is sent, so LeftTabControl can read its ID.
-                this.ClickTitle((object)this, e);
+                this.ClickTitle(this, e);
             }
         }
 
