@@ -82,10 +82,10 @@ namespace VerticalMenu
 					{
 						ExternalCommandShowPage._hWndRevit = new WindowHandle(Process.GetCurrentProcess().MainWindowHandle);
 					}
-					// Message 0x0007 is sent to the main window before the command starts, ahead
-					// of moving focus to the work view.
-					int WM_NCLERROR = 0x0007;
-					SendMessage(ExternalCommandShowPage._hWndRevit.Handle, WM_NCLERROR, IntPtr.Zero, IntPtr.Zero);
+					// WM_SETFOCUS is sent to the main window before the command starts, ahead of
+					// moving focus to the work view.
+					int WM_SETFOCUS = 0x0007;
+					SendMessage(ExternalCommandShowPage._hWndRevit.Handle, WM_SETFOCUS, IntPtr.Zero, IntPtr.Zero);
 
 					//将revit设置为焦点
 					GetUIView.SetRevitWorkWindowFocused(app.ActiveUIDocument.Document);

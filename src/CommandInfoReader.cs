@@ -46,7 +46,7 @@ namespace VerticalMenu
 		private static bool Convert(VerticalMenuCommandTableInfos commandTableInfos, ref CommandTableInfos tableInfos)
 		{
 			System.Collections.Generic.List<TableInfos> listCommandTableInfos = new System.Collections.Generic.List<TableInfos>();
-			foreach (VerticalMenuTableInfos itemTableInfos in commandTableInfos.TableInofList)
+			foreach (VerticalMenuTableInfos itemTableInfos in commandTableInfos.TableInfoList)
 			{
 				string str_tableName = itemTableInfos.TableName;
 

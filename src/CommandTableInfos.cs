@@ -10,7 +10,7 @@ namespace VerticalMenu
 		/// <summary>
 		/// 快捷命令表
 		/// </summary>
-		public List<TableInfos> TableInofList { get; set; }
+		public List<TableInfos> TableInfoList { get; set; }
 		/// <summary>
 		/// 获取或设置页签中板块名称列表
 		/// </summary>
@@ -19,9 +19,9 @@ namespace VerticalMenu
 			get
 			{
 				List<string> titles = new List<string>();
-				// Titles follow the order of TableInofList and keep duplicates; a null
-				// TableInofList throws here.
-				foreach (TableInfos Table in TableInofList)
+				// Titles follow the order of TableInfoList and keep duplicates; a null
+				// TableInfoList throws here.
+				foreach (TableInfos Table in TableInfoList)
 				{
 					titles.Add(Table.TableName);
 				}
@@ -34,18 +34,18 @@ namespace VerticalMenu
 		/// </summary>
 		public CommandTableInfos()
 		{
-			this.TableInofList = new List<TableInfos>();
+			this.TableInfoList = new List<TableInfos>();
 		}
 
 		/// <summary>
 		/// 快捷命令
 		/// </summary>
-		/// <param name="tableInofList">页签</param>
-		public CommandTableInfos(List<TableInfos> tableInofList)
+		/// <param name="tableInfoList">页签</param>
+		public CommandTableInfos(List<TableInfos> tableInfoList)
 		{
 			// The list is held by reference, not copied, so later changes to it show through this
 			// object.
-			this.TableInofList = tableInofList;
+			this.TableInfoList = tableInfoList;
 		}
 
 		/// <summary>
@@ -55,7 +55,7 @@ namespace VerticalMenu
 		public CommandTableInfos(CommandTableInfos infos)
 		{
 			// Shares the source's table list, so both objects see the same edits afterwards.
-			this.TableInofList = infos.TableInofList;
+			this.TableInfoList = infos.TableInfoList;
 		}
 
 		/// <summary>
@@ -71,7 +71,7 @@ namespace VerticalMenu
 			// Tables are searched in order and the first match wins, so a name repeated in two
 			// tables always resolves to the earlier one; on a miss the ref values keep whatever
 			// they held.
-			foreach (TableInfos TableInfo in this.TableInofList)
+			foreach (TableInfos TableInfo in this.TableInfoList)
 			{
 				if (TableInfo.GetCmdPanelName(cmdName, ref cmdText, ref panelName))
 				{

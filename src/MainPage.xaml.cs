@@ -41,17 +41,17 @@ namespace VerticalMenu
         int _dockBottom = 1;
 
         // 不同版本DPI缩放比例
-        double _DPIScaleRatio = 0.0;
+        double _DPIScaleRatioX = 0.0;
         /// <summary>
         /// Stays 0 unless the host version is 2017 or earlier; GetRatioY then turns it into 1.0.
         /// </summary>
-        double DPIScaleRatio_Y = 0;
+        double _DPIScaleRatioY = 0;
 
         CommandTableInfos _commandTableInfo = null;
 
-        Autodesk.Revit.UI.ExternalEvent _moveEvent = null;
+        Autodesk.Revit.UI.ExternalEvent _commandEvent = null;
 
-        CmdsExternalEventHandler _moveHandler;
+        CmdsExternalEventHandler _commandHandler;
 
         #endregion
 
@@ -87,10 +87,10 @@ namespace VerticalMenu
 
             // The handler receives whatever _commandData holds now, which may still be null;
             // SetCommandData passes a later value on to it.
-            _moveHandler = new CmdsExternalEventHandler(_commandData, _emptyElements);
+            _commandHandler = new CmdsExternalEventHandler(_commandData, _emptyElements);
             // The event must be created here, from a valid API context, because Raise alone is
             // called later from the WPF click.
-            _moveEvent = Autodesk.Revit.UI.ExternalEvent.Create(_moveHandler);
+            _commandEvent = Autodesk.Revit.UI.ExternalEvent.Create(_commandHandler);
         }
 
         /// <summary>
@@ -110,9 +110,9 @@ namespace VerticalMenu
 
             // The handler is created in the constructor, so it is null only while the constructor
             // is still running.
-            if (_moveHandler != null)
+            if (_commandHandler != null)
             {
-                _moveHandler.CommandData = commandData;
+                _commandHandler.CommandData = commandData;
             }
 
         }
@@ -218,13 +218,13 @@ namespace VerticalMenu
         /// <returns>DPI比例</returns>
         double GetRatioX()
         {
-            GetDPIScaleRatio(ref _DPIScaleRatio, ref DPIScaleRatio_Y);
+            GetDPIScaleRatio(ref _DPIScaleRatioX, ref _DPIScaleRatioY);
             // A ratio outside (0, 10] becomes 1.0. For example, 1.5 at 144 DPI is kept, while the
             // initial 0 becomes 1.0.
-            if (VerticalMenu.Utility.Common.Lessthan_Or_Equal(_DPIScaleRatio, 0) || VerticalMenu.Utility.Common.GreaterThan(_DPIScaleRatio, 10))
-                _DPIScaleRatio = 1.0;
+            if (VerticalMenu.Utility.Common.Lessthan_Or_Equal(_DPIScaleRatioX, 0) || VerticalMenu.Utility.Common.GreaterThan(_DPIScaleRatioX, 10))
+                _DPIScaleRatioX = 1.0;
 
-            return _DPIScaleRatio;
+            return _DPIScaleRatioX;
         }
 
         /// <summary>
@@ -233,11 +233,11 @@ namespace VerticalMenu
         /// <returns>DPI比例</returns>
         double GetRatioY()
         {
-            GetDPIScaleRatio(ref _DPIScaleRatio, ref DPIScaleRatio_Y);
-            if (VerticalMenu.Utility.Common.Lessthan_Or_Equal(DPIScaleRatio_Y, 0) || VerticalMenu.Utility.Common.GreaterThan(DPIScaleRatio_Y, 10))
-                DPIScaleRatio_Y = 1.0;
+            GetDPIScaleRatio(ref _DPIScaleRatioX, ref _DPIScaleRatioY);
+            if (VerticalMenu.Utility.Common.Lessthan_Or_Equal(_DPIScaleRatioY, 0) || VerticalMenu.Utility.Common.GreaterThan(_DPIScaleRatioY, 10))
+                _DPIScaleRatioY = 1.0;
 
-            return DPIScaleRatio_Y;
+            return _DPIScaleRatioY;
         }
 
         /// <summary>
@@ -265,8 +265,8 @@ namespace VerticalMenu
             {
                 // The command is stored before Raise, because the host runs the handler later,
                 // outside this click.
-                _moveHandler.CurrentCmdInfos = cmdInfo;
-                _moveEvent.Raise();
+                _commandHandler.CurrentCmdInfos = cmdInfo;
+                _commandEvent.Raise();
             }
         }
 
@@ -334,7 +334,7 @@ namespace VerticalMenu
                 string cmdStr = items.Substring(tabEndIndex + 1, items.Length - tabEndIndex - 1);
                 int tabIndex = Convert.ToInt32(tabStr);
                 int cmdIndex = Convert.ToInt32(cmdStr);
-                return _commandTableInfo.TableInofList[tabIndex].CommandInfoList[cmdIndex];
+                return _commandTableInfo.TableInfoList[tabIndex].CommandInfoList[cmdIndex];
             }
             catch (Exception)
             {

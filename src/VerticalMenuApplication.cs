@@ -85,7 +85,7 @@ namespace VerticalMenu
         /// 将生成的RibbonTab注册到RevitUI中
         /// </summary>
         /// <param name="app">Revit应用</param>
-        private void RegisterRibbonTab(UIControlledApplication app, int insterIndex)
+        private void RegisterRibbonTab(UIControlledApplication app, int insertIndex)
         {
             try
             {
@@ -119,7 +119,7 @@ namespace VerticalMenu
                     if (tab.Title.CompareTo("FCRC插件") == 0)
                     {
                         Autodesk.Windows.ComponentManager.Ribbon.Tabs.Remove(tab);
-                        Autodesk.Windows.ComponentManager.Ribbon.Tabs.Insert(insterIndex, tab);
+                        Autodesk.Windows.ComponentManager.Ribbon.Tabs.Insert(insertIndex, tab);
                         break;
                     }
                 }

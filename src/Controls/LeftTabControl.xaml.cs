@@ -25,7 +25,7 @@ namespace VerticalMenu.Controls
             // Section titles are 23 high, matching the title button height in SinglePanel.xaml.
             spListPanel = new List<SinglePanel>();
             titleMinHeight = 23;
-            currentCardHeight = 0;
+            currentCardIndex = 0;
             controlMinHeight = 0;
             InitializeComponent();
             // Height is read after InitializeComponent so any height set in markup is used as the
@@ -44,7 +44,7 @@ namespace VerticalMenu.Controls
         private CommandTableInfos commandTableInfos;
         private List<SinglePanel> spListPanel;
         private double titleMinHeight;            //标题栏最小高度
-        private int currentCardHeight;            //当前展开的表编号
+        private int currentCardIndex;             //当前展开的表编号
         private double controlMinHeight;          //自定义控件最小高度
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace VerticalMenu.Controls
         /// </summary>
         private int GetTableCount()
         {
-            return commandTableInfos.TableInofList.Count;
+            return commandTableInfos.TableInfoList.Count;
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace VerticalMenu.Controls
                     for (int i = 0; i < GetTableCount(); i++)
                     {
                         SinglePanel sp = new SinglePanel();
-                        sp.TabInofs = commandTableInfos.TableInofList[i];
+                        sp.TabInfos = commandTableInfos.TableInfoList[i];
                         // The ID is the panel's position in spListPanel, so sp_ClickTitle can use
                         // it as an index.
                         sp.ID = i;
@@ -109,7 +109,7 @@ namespace VerticalMenu.Controls
             // The resize is ignored when the height leaves no room beyond the title bars.
             if (height - titleMinHeight * GetTableCount() > 0)
             {
-                spListPanel[currentCardHeight].controlHeight = height - titleMinHeight * GetTableCount();
+                spListPanel[currentCardIndex].controlHeight = height - titleMinHeight * GetTableCount();
                 this.Height = height;
             }
         }
@@ -126,13 +126,13 @@ namespace VerticalMenu.Controls
             SinglePanel sp = (SinglePanel)sender;
             // Clicking the title of the section that is already open changes nothing, but the
             // event is still raised.
-            if (sp.ID != currentCardHeight)
+            if (sp.ID != currentCardIndex)
             {
                 // The newly opened section gets all the height left after every title bar. The old
                 // one collapses to its title only.
                 sp.controlHeight = controlMinHeight - titleMinHeight * GetTableCount();
-                spListPanel[currentCardHeight].controlHeight = 0;
-                currentCardHeight = sp.ID;
+                spListPanel[currentCardIndex].controlHeight = 0;
+                currentCardIndex = sp.ID;
             }
             if (this.ClickTitle != null)
                 this.ClickTitle(sender, e);
@@ -143,8 +143,8 @@ namespace VerticalMenu.Controls
             ResizePanels();
             // The open panel is collapsed and then set again, using the controlMinHeight that
             // ResizePanels has just recomputed.
-            spListPanel[currentCardHeight].controlHeight = 0;
-            spListPanel[currentCardHeight].controlHeight = controlMinHeight - titleMinHeight * GetTableCount();
+            spListPanel[currentCardIndex].controlHeight = 0;
+            spListPanel[currentCardIndex].controlHeight = controlMinHeight - titleMinHeight * GetTableCount();
         }
         #endregion
 

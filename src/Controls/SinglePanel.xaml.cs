@@ -51,7 +51,7 @@ namespace VerticalMenu.Controls
         /// <summary>
         /// 设置该表中的子菜单
         /// </summary>
-        public TableInfos TabInofs
+        public TableInfos TabInfos
         {
             set
             {

@@ -23,9 +23,9 @@ namespace VerticalMenu.Tests
 
 			Assert.True(bIsArch);
 			Assert.Equal(new[] { "菜单", "常用" }, tables.Titles);
-			Assert.Equal(new[] { "显示", "---", "隐藏" }, tables.TableInofList[0].CommandInfoList.Select(c => c.CmdName));
+			Assert.Equal(new[] { "显示", "---", "隐藏" }, tables.TableInfoList[0].CommandInfoList.Select(c => c.CmdName));
 
-			CommandInfos show = tables.TableInofList[0].CommandInfoList[0];
+			CommandInfos show = tables.TableInfoList[0].CommandInfoList[0];
 			Assert.Equal("HyRvtEnt_显示.addin", show.CmdText);
 			Assert.Equal("VerticalMenu.Commands.ExternalCommandShowPage", show.ClassName);
 			Assert.Equal(Path.Combine(AppRoot, "VerticalMenu.dll"), show.DllName);

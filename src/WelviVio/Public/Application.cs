@@ -31,7 +31,7 @@ namespace WelviVio.Public
 				return null;
 
 			string root = FileUtility.GetAppRootPath();
-			foreach (VerticalMenuTableInfos table in menu.TableInofList)
+			foreach (VerticalMenuTableInfos table in menu.TableInfoList)
 			{
 				foreach (VerticalMenuCommandInfos command in table.CommandInfoList)
 				{

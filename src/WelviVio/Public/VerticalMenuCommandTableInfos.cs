@@ -13,11 +13,11 @@ namespace WelviVio.Public
 		public int Discipline { get; set; }
 
 		[XmlElement("Table")]
-		public List<VerticalMenuTableInfos> TableInofList { get; set; }
+		public List<VerticalMenuTableInfos> TableInfoList { get; set; }
 
 		public VerticalMenuCommandTableInfos()
 		{
-			TableInofList = new List<VerticalMenuTableInfos>();
+			TableInfoList = new List<VerticalMenuTableInfos>();
 		}
 	}
 
